@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class scrEfDestroy : MonoBehaviour {
+
+	public float destroyTimer;
+	
+	void Start () 
+	{
+		Destroy(gameObject, destroyTimer);
+	}
+}
