@@ -198,7 +198,7 @@ public class PlayerMovement : Photon.MonoBehaviour
 
 		if(speedBuff == true){
 	
-			if (!pCtrl.gameIsPaused) {
+			if (!pCtrl.GameIsPaused) {
 				MovementSpeed = speedBuffSpeed;
 
 				ef = Instantiate(Effects, transform.position, Quaternion.identity) as GameObject;
