@@ -134,7 +134,7 @@ public class PlayerMovement : Photon.MonoBehaviour
 	private GameObject a;
 	
 	void Start () {
-		
+		Controller = ChooseLevel.Controller; //the input chosen in the menu
 		pCtrl = GameObject.Find("GameController/PauseControl").GetComponent<PauseControl>();
 		
 		audio = GetComponent<AudioSource>();

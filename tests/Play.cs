@@ -1,0 +1,38 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the example's game as a new process would, and drives it with its commands.
+static class Play
+{
+	public static void NewGame()
+	{
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "brawler-tests-playerprefs.txt");
+		scrScore.Player1Score = scrScore.Player2Score = 0;
+		ChooseLevel.Controller = false;
+		SceneManager.player1DuelAim = SceneManager.player2DuelAim = false;
+		Time.timeScale = 1;
+		Game.Start();
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (string c in commands) Game.Command(c);
+	}
+
+	// Stage 1 after the countdown, the players in.
+	public static void Match(string start = "tap Space")
+	{
+		NewGame();
+		Do(start, "wait 250");
+	}
+
+	public static GameObject Find(string name) { return GameObject.Find(name); }
+	public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
+	public static Vector3 At(string name) { return Find(name).transform.position; }
+	public static PlayerMovement Mover(string name) { return Find(name).GetComponent<PlayerMovement>(); }
+	public static void Put(string name, float x, float y) { Find(name).transform.position = new Vector3(x, y, 0); }
+}
