@@ -17,6 +17,7 @@ static class Scenes
 		Engine.layers[Overlay] = "Overlay";
 		Engine.AddScene(0, "menu", Menu);
 		Engine.AddScene(1, "main", Stage1);
+		Engine.AddScene(2, "stage2", Stage2);
 		Engine.AddScene(3, "win", Win);
 		Engine.AddScene(-1, "mainOnline", Stage1);
 	}
@@ -138,7 +139,7 @@ static class Scenes
 		{
 			GameObject aim = Obj("player" + n + "Aim", 0, 0, c.gameController);
 			aim.AddComponent<AudioSource>();
-			Sprite(Obj("AimSprite", 0, 0, aim));
+			Sprite(Obj("AimSprite", -1, 0, aim)); // ahead of the player, where the shot goes
 			scrAim a = Net<scrAim>(aim);
 			a.bulletPrefab = c.shot;
 			a.DeathBulletPrefab = c.shotDeadly;
@@ -335,22 +336,17 @@ static class Scenes
 		dart.bulletSpeed = 8;
 		gc.Dart.AddComponent<Hazard>();
 
-		Solid("PlatformL", -5, 0, 4, 0.4f, "Ground");
-		Solid("PlatformR", 5, 0, 4, 0.4f, "Ground");
-
-		GameObject sw = Obj("Switch", 0, -2.6f);
-		Sprite(sw);
-		Box(sw, 0.6f, 0.6f, true);
-		SwitchScript s1 = Net<SwitchScript>(sw);
+		SwitchScript s1 = Net<SwitchScript>(Switch("Switch"));
 		s1.SwitchEf = c.effect;
 		s1.Effects = c.effects;
 		s1.audioPlay = c.audioPlay;
 		s1.SwitchGibs = new[] { c.gib, c.gib };
-		s1.switchspawn1 = Obj("SwitchSpawn1", -5, 0.8f).transform;
-		s1.switchspawn2 = Obj("SwitchSpawn2", 5, 0.8f).transform;
-		s1.switchspawn3 = Obj("SwitchSpawn3", 0, -2.6f).transform;
-		s1.switchspawn4 = Obj("SwitchSpawn4", -7, -2.6f).transform;
-		s1.switchspawn5 = Obj("SwitchSpawn5", 7, -2.6f).transform;
+		Transform[] spawns = SwitchSpawns();
+		s1.switchspawn1 = spawns[0];
+		s1.switchspawn2 = spawns[1];
+		s1.switchspawn3 = spawns[2];
+		s1.switchspawn4 = spawns[3];
+		s1.switchspawn5 = spawns[4];
 		s1.trap1 = Saw("trap_sawblade_big");
 		s1.trap2 = Saw("trap_sawblade_small");
 		s1.trap1Spawn1 = Obj("Trap1Spawn1", -6.5f, -3.1f).transform;
@@ -372,6 +368,117 @@ static class Scenes
 		Sprite(acid.acid);
 		Box(acid.acid, 1, 1, true);
 		acid.acid.AddComponent<Hazard>();
+	}
+
+	// The switch between the players on the floor, platforms, and the places the switch moves to.
+	static GameObject Switch(string name)
+	{
+		Solid("PlatformL", -5, 0, 4, 0.4f, "Ground");
+		Solid("PlatformR", 5, 0, 4, 0.4f, "Ground");
+		GameObject sw = Obj(name, 0, -2.6f);
+		Sprite(sw);
+		Box(sw, 0.6f, 0.6f, true);
+		return sw;
+	}
+
+	static Transform[] SwitchSpawns()
+	{
+		return new[] { Obj("SwitchSpawn1", -5, 0.8f).transform, Obj("SwitchSpawn2", 5, 0.8f).transform, Obj("SwitchSpawn3", 0, -2.6f).transform,
+			Obj("SwitchSpawn4", -7, -2.6f).transform, Obj("SwitchSpawn5", 7, -2.6f).transform };
+	}
+
+	static GameObject Zone(string name, float x, float y, float w, float h)
+	{
+		GameObject zone = Obj(name, x, y);
+		Box(zone, w, h, true);
+		zone.AddComponent<Hazard>();
+		return zone;
+	}
+
+	static void Stage2()
+	{
+		Common c = Build();
+		GameControllerScriptStage2 gc = c.gameController.AddComponent<GameControllerScriptStage2>();
+		gc.BuffSpeed = c.buffSpeed;
+		gc.BuffPunch = c.buffPunch;
+		gc.BuffShot = c.buffShot;
+		gc.BuffImmunity = c.buffImmunity;
+		gc.BuffSpawns = new[] { Obj("BuffSpawn1", -5, 0.8f).transform, Obj("BuffSpawn2", 5, 0.8f).transform, Obj("BuffSpawn3", 0, -2.6f).transform };
+		gc.BuffDuration = 5;
+		gc.BuffSpawnDelay = 10;
+
+		SwitchScript2 s2 = Switch("Switch2").AddComponent<SwitchScript2>();
+		s2.SwitchEf = c.effect;
+		s2.Effects = c.effects;
+		s2.SwitchGibs = new[] { c.gib, c.gib };
+		Transform[] spawns = SwitchSpawns();
+		s2.switchspawn1 = spawns[0];
+		s2.switchspawn2 = spawns[1];
+		s2.switchspawn3 = spawns[2];
+		s2.switchspawn4 = spawns[3];
+		s2.switchspawn5 = spawns[4];
+
+		// elevators rise from the floor; while the trap is on, the zone on top of them kills
+		foreach (float x in new[] { 6f, -6f })
+		{
+			GameObject lift = Obj(x > 0 ? "ElevatorR" : "ElevatorL", x, -3.3f, null, "Ground");
+			lift.layer = Ground;
+			Sprite(lift);
+			Box(lift, 2.4f, 0.4f, false);
+			Elevator e = lift.AddComponent<Elevator>();
+			e.Target = Obj(lift.name + "Target", x, 1.5f);
+			e.Deathzone = Zone("Deadly", x, -2.7f, 2.4f, 0.8f);
+			e.Deathzone.transform.parent = lift.transform;
+		}
+
+		// deathzones: the drones' missiles set off 2, 3, 4, 9 and 10 where they land, the lamps light 1, 5, 6, 7 and 8
+		float[] at = { -8, -6, -2, 2, -4, 0, 4, 8, 6, -5 };
+		GameObject[] zones = new GameObject[11];
+		GameObject dust = Prefab("Dust");
+		Sprite(dust);
+		dust.AddComponent<Dust>();
+		GameObject largeDust = Prefab("LargeDust");
+		Sprite(largeDust);
+		largeDust.AddComponent<LargeDust>();
+		for (int i = 1; i <= 10; i++)
+		{
+			zones[i] = Zone("Deathzone" + i, at[i - 1], i == 10 ? 1 : -2.3f, 2, 1.6f);
+			if (i < 2 || (i > 4 && i < 9)) continue;
+			zones[i].AddComponent<DeathzoneDeactivator>().deactivateTime = 1;
+			GameObject spot = Obj("DroneExplosion" + i, at[i - 1], zones[i].transform.position.y);
+			Box(spot, 0.5f, 0.5f, true);
+			DroneExplosion ex = spot.AddComponent<DroneExplosion>();
+			ex.Deathzone = zones[i];
+			ex.Dust = dust;
+			ex.LargeDust = largeDust;
+		}
+		DroneTrap drones = c.gameController.AddComponent<DroneTrap>();
+		drones.Deathzone2 = zones[2];
+		drones.Deathzone3 = zones[3];
+		drones.Deathzone4 = zones[4];
+		drones.Deathzone9 = zones[9];
+		drones.Deathzone10 = zones[10];
+		drones.missileSpawn1 = Obj("MissileSpawn1", -8, 5);
+		drones.missileSpawn2 = Obj("MissileSpawn2", 8, 5);
+		drones.missile1 = drones.missile2 = Prefab("Missile", "Missile");
+		Sprite(drones.missile1);
+		drones.missile1.AddComponent<Rigidbody2D>().isKinematic = true;
+		Box(drones.missile1, 0.3f, 0.3f, true);
+		drones.missile1.AddComponent<DroneMissile>().speed = 8;
+
+		Obj("Redneck1", -9.5f, 4);
+		Obj("Redneck2", 9.5f, 4);
+		Redneck rednecks = c.gameController.AddComponent<Redneck>();
+		rednecks.linerendererMaterial = new Material();
+		rednecks.raycastMask = 1 << Ground;
+		rednecks.playerMask = 1 << Players;
+
+		LampTrap lamps = c.gameController.AddComponent<LampTrap>();
+		lamps.Deathzone1 = zones[1];
+		lamps.Deathzone5 = zones[5];
+		lamps.Deathzone6 = zones[6];
+		lamps.Deathzone7 = zones[7];
+		lamps.Deathzone8 = zones[8];
 	}
 
 	static GameObject Saw(string name)

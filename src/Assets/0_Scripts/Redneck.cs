@@ -124,10 +124,6 @@ void Start () {
 						mov.die(name);
 						haz.destroyTraps();
 					}
-					if (hit.collider.name == "Player1")
-						scrScore.AddPlayer2Score(3);
-					else if (hit.collider.name == "Player2")
-						scrScore.AddPlayer1Score(3);
 				}
 				Debug.Log(hit.transform.name);
 			}

@@ -214,6 +214,7 @@ public class scrAim : Photon.MonoBehaviour
             }
             pMov = parent.GetComponent<PlayerMovement>();
             controller = pMov.Controller;
+            duelAim = parent.name == "Player1" ? SceneManager.player1DuelAim : SceneManager.player2DuelAim;
 
             if (parent)
             {

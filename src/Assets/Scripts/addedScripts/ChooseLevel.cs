@@ -127,7 +127,8 @@ public class ChooseLevel : MonoBehaviour
                     break;
 
                 case 1:
-                    Application.LoadLevel(0);
+                    Controller = true;
+                    Application.LoadLevel(2);
                     break;
 
                 case 2:
@@ -149,7 +150,8 @@ public class ChooseLevel : MonoBehaviour
                     break;
 
                 case 1:
-                    Application.LoadLevel(0);
+                    Controller = false;
+                    Application.LoadLevel(2);
                     break;
 
                 case 2:
