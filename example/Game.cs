@@ -68,6 +68,11 @@ public static class Game
 					default: Console.WriteLine("no such option: " + arg); break;
 				}
 				break;
+			case "online":
+				PhotonNetwork.JoinRoomAsMaster();
+				PhotonNetwork.SecondPlayerJoins();
+				Application.LoadLevel("mainOnline");
+				break;
 			default: Console.WriteLine("unknown command: " + line); break;
 		}
 	}

@@ -1,7 +1,7 @@
-// Plain stand-in for Photon PUN and its cloud. Offline mode runs RPCs here at once; online, a one-client room takes
+// Plain stand-in for Photon PUN and its cloud. Offline mode runs RPCs here at once. Online, a one-client room takes
 // the cloud's place: the host joins it as the master (player 1), a second player can join, views have owners, RPCs to
-// All run here and those to Others are kept and printed as sent, and views owned here are serialized each network
-// tick. Nothing arrives from the other client.
+// All run here, those to All or Others are kept and printed as sent to the other client, and views owned here are
+// serialized each network tick. Nothing arrives from the other client.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,12 +42,9 @@ public class PhotonView : UnityEngine.MonoBehaviour
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
-		{
-			if (!PhotonNetwork.offlineMode) PhotonNetwork.Send(methodName);
-			return;
-		}
 		if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient) return;
+		if (target != PhotonTargets.MasterClient && !PhotonNetwork.offlineMode) PhotonNetwork.Send(methodName);
+		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
 		foreach (UnityEngine.MonoBehaviour b in gameObject.components.OfType<UnityEngine.MonoBehaviour>().ToList())
 			for (Type t = b.GetType(); t != null; t = t.BaseType)
 			{

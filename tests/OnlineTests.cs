@@ -1,0 +1,45 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class OnlineTests
+{
+	static void Until(Func<bool> done, int frames)
+	{
+		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void Online_TheMasterWaitsForPlayer2_InstantiatesBothAndHandsOverPlayer2_AndPlaysThroughRPCs()
+	{
+		Play.NewGame();
+		PhotonNetwork.JoinRoomAsMaster();
+		Application.LoadLevel("mainOnline");
+		Play.Do("wait 150");
+		Assert.Equal("3", Play.Text("Canvas/BeginCount"));
+		PhotonNetwork.SecondPlayerJoins();
+		Play.Do("wait 250");
+		Assert.Contains("Instantiate Player1", PhotonNetwork.sent);
+		Assert.Contains("Instantiate Player2", PhotonNetwork.sent);
+		Assert.True(Play.Find("Player1").GetPhotonView().isMine);
+		Assert.Equal(2, Play.Find("Player2").GetPhotonView().ownerId);
+		Assert.False(Play.Find("Player2").GetPhotonView().isMine);
+		Assert.Equal(2, Play.Find("GameController/player2Aim").GetPhotonView().ownerId);
+
+		Play.Do("tap Keypad2", "wait 2", "tap Keypad3", "wait 2", "tap H", "wait 2");
+		Assert.Contains("PunchRPC", PhotonNetwork.sent);
+		Assert.Contains("Fire", PhotonNetwork.sent);
+		Assert.NotNull(Play.Find("Player1_Shot"));
+		Assert.Null(Play.Find("Player2_Shot"));
+
+		Vector3 s = Play.At("Switch");
+		Play.Put("Player1", s.x + 1, s.y);
+		Play.Do("wait 40", "tap Keypad2", "wait 10");
+		Assert.Equal("1", Play.Text("Canvas/P1ScoreCtrl"));
+		Assert.Contains("moveSwitchRPC", PhotonNetwork.sent);
+		Assert.Contains(PhotonNetwork.sent, m => m.StartsWith("Spawn") && m.EndsWith("RPC"));
+		Until(() => PhotonNetwork.sent.Contains("SpawnBuff"), 600);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Buff"));
+	}
+}
