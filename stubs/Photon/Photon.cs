@@ -61,7 +61,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
 public static class PhotonNetwork
 {
 	public static bool offlineMode;
-	public static int localPlayer = 1;
+	internal const int localPlayer = 1;
 	static readonly List<int> players = new List<int>();
 	static int frames;
 	// The prefabs that PhotonNetwork.Instantiate finds by name, as Unity's Resources folder would hold them.

@@ -20,11 +20,11 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static bool building;
 		static string pendingLevel;
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		// The layer names of the project's settings, by layer number.
 		public static readonly string[] layers = new string[32];
 		public static event Action<string> LevelLoaded;
-		public static event Action FrameEnded;
+		internal static event Action FrameEnded;
 
 		internal class Invocation
 		{

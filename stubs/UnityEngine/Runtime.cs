@@ -61,10 +61,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Return, Escape, Space,
-		Keypad0, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-		UpArrow, DownArrow, RightArrow, LeftArrow,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Backspace, Escape, Space, Keypad1, Keypad2, Keypad3, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, F, G, H, S, W
 	}
 
 	// The host presses and releases keys (KeyCode names, or Unity's names such as "a" and "left") and buttons, and sets
