@@ -4,12 +4,6 @@ using Xunit;
 
 public class OnlineTests
 {
-	static void Until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void Online_TheMasterWaitsForPlayer2_InstantiatesBothAndHandsOverPlayer2_AndPlaysThroughRPCs()
 	{
@@ -39,7 +33,7 @@ public class OnlineTests
 		Assert.Equal("1", Play.Text("Canvas/P1ScoreCtrl"));
 		Assert.Contains("moveSwitchRPC", PhotonNetwork.sent);
 		Assert.Contains(PhotonNetwork.sent, m => m.StartsWith("Spawn") && m.EndsWith("RPC"));
-		Until(() => PhotonNetwork.sent.Contains("SpawnBuff"), 600);
+		Play.Until(() => PhotonNetwork.sent.Contains("SpawnBuff"), 600);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Buff"));
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -30,6 +32,14 @@ static class Play
 		Do(start, "wait 250");
 	}
 
+	// Runs frames until done, for at most the given number.
+	public static void Until(Func<bool> done, int frames)
+	{
+		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
+		Assert.True(done());
+	}
+
+	public static int Count(string name) { return Engine.Scene().Count(g => g.name == name); }
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
 	public static Vector3 At(string name) { return Find(name).transform.position; }

@@ -6,14 +6,7 @@ using Xunit;
 
 public class Stage1Tests
 {
-	static void Until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
-		Assert.True(done());
-	}
-
 	static Color ColorOf(GameObject item) { return item.GetComponent<Renderer>().material.color; }
-	static int Count(string name) { return Engine.Scene().Count(g => g.name == name); }
 	static float Angle(Transform t) { return Mathf.Atan2(t.right.y, t.right.x) * Mathf.Rad2Deg; }
 	static GameControllerScript Controller() { return Play.Find("GameController").GetComponent<GameControllerScript>(); }
 
@@ -81,12 +74,12 @@ public class Stage1Tests
 	{
 		Play.Match();
 		Text timer = Play.Find("Canvas/Timer").GetComponent<Text>();
-		Until(() => timer.text == "11", 5000);
+		Play.Until(() => timer.text == "11", 5000);
 		Assert.Equal(Color.white, timer.color);
-		Until(() => timer.text == "10", 60);
+		Play.Until(() => timer.text == "10", 60);
 		Assert.Equal(Color.red, timer.color);
-		Until(() => timer.text == "09", 60);
-		Until(() => Application.loadedLevelName == "win", 600);
+		Play.Until(() => timer.text == "09", 60);
+		Play.Until(() => Application.loadedLevelName == "win", 600);
 	}
 
 	[Fact]
@@ -164,10 +157,10 @@ public class Stage1Tests
 		Assert.Equal(0, Angle(aim), 1);
 
 		Play.Do("tap Keypad3", "wait 1", "tap Keypad3", "wait 1");
-		Assert.Equal(1, Count("Player1_Shot"));
+		Assert.Equal(1, Play.Count("Player1_Shot"));
 		Play.Do("wait 40", "tap Keypad3", "wait 1");
-		Assert.Equal(2, Count("Player1_Shot"));
-		Until(() => !Play.Mover("Player2").CanMove, 100);
+		Assert.Equal(2, Play.Count("Player1_Shot"));
+		Play.Until(() => !Play.Mover("Player2").CanMove, 100);
 		Play.Do("press D", "wait 20", "release D");
 		Assert.Equal(-8.5f, Play.At("Player2").x, 2);
 		Play.Do("wait 60", "press D", "wait 20", "release D");
@@ -179,18 +172,18 @@ public class Stage1Tests
 	{
 		Play.Match();
 		GameControllerScript gc = Controller();
-		Until(() => GameObject.FindGameObjectWithTag("Buff") != null, 600);
+		Play.Until(() => GameObject.FindGameObjectWithTag("Buff") != null, 600);
 		GameObject buff = GameObject.FindGameObjectWithTag("Buff");
 		Assert.Contains(gc.BuffSpawns, s => s.position == buff.transform.position);
-		Until(() => !buff, 300);
+		Play.Until(() => !buff, 300);
 
-		Until(() => GameObject.FindGameObjectWithTag("Buff") != null, 700);
+		Play.Until(() => GameObject.FindGameObjectWithTag("Buff") != null, 700);
 		buff = GameObject.FindGameObjectWithTag("Buff");
 		string name = buff.name;
 		Play.Put("Player1", buff.transform.position.x, buff.transform.position.y);
 		Play.Do("wait 2");
 		Assert.False(buff);
-		Assert.Equal(name == "BuffSpeed(Clone)", Count("Effects(Clone)") > 0);
+		Assert.Equal(name == "BuffSpeed(Clone)", Play.Count("Effects(Clone)") > 0);
 		Assert.Equal(name == "BuffPunch(Clone)", Play.Find("Player1/Uppercut") != null);
 		Assert.Equal(name == "BuffShot(Clone)", Play.Find("GameController/player1Aim").GetComponent<scrAim>().DeadlyshotBuff);
 		Assert.Equal(name == "BuffImmunity(Clone)", Play.Mover("Player1").Immunity);

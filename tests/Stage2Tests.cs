@@ -7,12 +7,6 @@ using Xunit;
 
 public class Stage2Tests
 {
-	static void Until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
-		Assert.True(done());
-	}
-
 	static GameObject Controller() { return Play.Find("GameController"); }
 	static Elevator Lift(string name) { return Play.Find(name).GetComponent<Elevator>(); }
 	static bool Active(Component trap)
@@ -74,7 +68,7 @@ public class Stage2Tests
 				break;
 			case 1:
 				gc.GetComponent<DroneTrap>().Activate();
-				Until(() => Play.Find("Deathzone2") || Play.Find("Deathzone3") || Play.Find("Deathzone4") || Play.Find("Deathzone9") || Play.Find("Deathzone10"), 300);
+				Play.Until(() => Play.Find("Deathzone2") || Play.Find("Deathzone3") || Play.Find("Deathzone4") || Play.Find("Deathzone9") || Play.Find("Deathzone10"), 300);
 				GameObject zone = new[] { 2, 3, 4, 9, 10 }.Select(i => Play.Find("Deathzone" + i)).First(z => z != null);
 				Play.Put("Player2", zone.transform.position.x, zone.transform.position.y);
 				break;
@@ -88,7 +82,7 @@ public class Stage2Tests
 				Play.Put("Player2", -4, -2.3f);
 				break;
 		}
-		Until(() => Play.Mover(victim).dead, 400);
+		Play.Until(() => Play.Mover(victim).dead, 400);
 		Play.Do("wait 30");
 		Assert.Equal("3", Play.Text(other));
 		Assert.All(Running(), Assert.False);

@@ -5,13 +5,6 @@ using Xunit;
 
 public class TrapTests
 {
-	static void Until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Game.Wait(1);
-		Assert.True(done());
-	}
-
-	static int Count(string name) { return Engine.Scene().Count(g => g.name == name); }
 	static GameControllerScript Controller() { return Play.Find("GameController").GetComponent<GameControllerScript>(); }
 	static Animator Anim(string player) { return Play.Find(player + "/PlayerSprite").GetComponent<Animator>(); }
 
@@ -70,9 +63,9 @@ public class TrapTests
 		PunchSwitch();
 		SwitchScript sw = Play.Find("Switch").GetComponent<SwitchScript>();
 		UnityEngine.Object.Instantiate(sw.trap1, Play.At("Player2") + new Vector3(1, 0, 0), Quaternion.identity);
-		Until(() => Play.Mover("Player2").dead, 100);
+		Play.Until(() => Play.Mover("Player2").dead, 100);
 		Play.Do("wait 30");
-		Assert.True(Count("Gib(Clone)") > 0);
+		Assert.True(Play.Count("Gib(Clone)") > 0);
 		Assert.Equal(new Vector3(-8.5f, -2.3f, 0), Play.At("Player2"));
 		Assert.Equal("5", Play.Text("Canvas/P1ScoreCtrl"));
 		Assert.All(GameObject.FindGameObjectsWithTag("Saw"), s => Assert.Null(s.GetComponent<Hazard>()));
@@ -92,8 +85,8 @@ public class TrapTests
 		GameControllerScript gc = Controller();
 		Play.Put("Player2", gc.lspawn.position.x, -2.3f);
 		gc.lightningActive = true;
-		Until(() => Play.Find("Lightning") != null, 400);
-		Until(() => Play.Mover("Player2").dead, 15);
+		Play.Until(() => Play.Find("Lightning") != null, 400);
+		Play.Until(() => Play.Mover("Player2").dead, 15);
 		Assert.True(Anim("Player2").parameters.ContainsKey("Electrocuted"));
 		Play.Do("wait 30");
 		Assert.Equal("3", Play.Text("Canvas/P1ScoreCtrl"));
@@ -108,7 +101,7 @@ public class TrapTests
 		Play.Match();
 		SwitchScript sw = Play.Find("Switch").GetComponent<SwitchScript>();
 		UnityEngine.Object.Instantiate(sw.trap3, sw.trap3Spawn.position, Quaternion.identity);
-		Until(() => Play.Mover("Player2").dead, 300);
+		Play.Until(() => Play.Mover("Player2").dead, 300);
 		Assert.True(Anim("Player2").parameters.ContainsKey("Acid"));
 		Play.Do("wait 30");
 		Assert.Equal(new Vector3(-8.5f, -2.3f, 0), Play.At("Player2"));
@@ -132,7 +125,7 @@ public class TrapTests
 		Assert.NotNull(Play.Find("Player1_DeadlyShot"));
 		Play.Do("wait 10");
 		Assert.False(Play.Mover("Player1").dead);
-		Until(() => Play.Mover("Player2").dead, 100);
+		Play.Until(() => Play.Mover("Player2").dead, 100);
 		Assert.Equal("3", Play.Text("Canvas/P1ScoreCtrl"));
 	}
 }
