@@ -1,7 +1,6 @@
 // Plain stand-in for the Unity components and assets that the game's scripts use: renderers, sprites, materials, the
 // animator, audio, camera, line renderer and UI text. They keep what is set on them; nothing is drawn or heard.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {

@@ -216,7 +216,8 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
-			for (List<MonoBehaviour> list = Running().Where(b => !b.started).ToList(); list.Count > 0; list = Running().Where(b => !b.started).ToList())
+			List<MonoBehaviour> list;
+			while ((list = Running().Where(b => !b.started).ToList()).Count > 0)
 				foreach (MonoBehaviour b in list)
 					if (!b.started && b.gameObject.live && b.enabled)
 					{
