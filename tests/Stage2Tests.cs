@@ -89,6 +89,18 @@ public class Stage2Tests
 	}
 
 	[Fact]
+	public void Redneck_AimsItsLaserAtThePlayer_EvenWhereItsRayHitsNothing()
+	{
+		Stage2();
+		Play.Put("Player1", -9.5f, 8);
+		Controller().GetComponent<Redneck>().SetActive(true);
+		Play.Do("wait 1");
+		Vector3[] laser = Play.Find("Laser1").GetComponent<LineRenderer>().points;
+		Assert.Equal(-9.5f, laser[1].x, 2);
+		Assert.True(laser[1].y > 50);
+	}
+
+	[Fact]
 	public void Volume_IsKeptInPlayerPrefs_AndAppliedAtTheNextStart()
 	{
 		Play.NewGame();

@@ -71,7 +71,7 @@ void Start () {
 		else
 		{
 			Debug.Log("ray didnt hit");
-			parameters.end = parameters.start - (parameters.direction * parameters.distance);
+			parameters.end = parameters.start + (parameters.direction.normalized * parameters.distance);
 		}
 		lineRenderer1.SetPosition(0, parameters.start);
 		lineRenderer1.SetPosition(1, parameters.end);
@@ -96,7 +96,7 @@ void Start () {
 		else
 		{
 			Debug.Log("ray didnt hit");
-			parameters.end = parameters.start - (parameters.direction * parameters.distance);
+			parameters.end = parameters.start + (parameters.direction.normalized * parameters.distance);
 		}
 		lineRenderer2.SetPosition(0, parameters.start);
 		lineRenderer2.SetPosition(1, parameters.end);
