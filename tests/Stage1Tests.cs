@@ -80,6 +80,16 @@ public class Stage1Tests
 		Assert.Equal(Color.red, timer.color);
 		Play.Until(() => timer.text == "09", 60);
 		Play.Until(() => Application.loadedLevelName == "win", 600);
+
+		// a timer set to start below 11 is red from the start and counts down
+		Play.NewGame();
+		Play.Do("tap Space");
+		Play.Find("Canvas/Timer").GetComponent<scrTimer>().seconds = 10;
+		Play.Do("wait 1");
+		timer = Play.Find("Canvas/Timer").GetComponent<Text>();
+		Assert.Equal("10", timer.text);
+		Assert.Equal(Color.red, timer.color);
+		Play.Until(() => timer.text == "09", 300);
 	}
 
 	[Fact]

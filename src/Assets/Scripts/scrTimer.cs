@@ -14,10 +14,10 @@ public class scrTimer : Photon.MonoBehaviour {
 	void Start () 
 	{
 		Timer = GetComponent<Text>();
+		tileRend = tile.GetComponent<SpriteRenderer>();
 		UpdateTimerText();
 		scrScore.Player1ScoreText = GameObject.Find("Canvas/P1ScoreCtrl");
 		scrScore.Player2ScoreText = GameObject.Find("Canvas/P2ScoreCtrl");
-		tileRend = tile.GetComponent<SpriteRenderer>();
 	}
 
 	public void StartCounter()
