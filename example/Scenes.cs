@@ -398,7 +398,7 @@ static class Scenes
 	static void Stage2()
 	{
 		Common c = Build();
-		GameControllerScriptStage2 gc = c.gameController.AddComponent<GameControllerScriptStage2>();
+		GameControllerScriptStage2 gc = Net<GameControllerScriptStage2>(c.gameController);
 		gc.BuffSpeed = c.buffSpeed;
 		gc.BuffPunch = c.buffPunch;
 		gc.BuffShot = c.buffShot;
@@ -407,7 +407,7 @@ static class Scenes
 		gc.BuffDuration = 5;
 		gc.BuffSpawnDelay = 10;
 
-		SwitchScript2 s2 = Switch("Switch2").AddComponent<SwitchScript2>();
+		SwitchScript2 s2 = Net<SwitchScript2>(Switch("Switch2"));
 		s2.SwitchEf = c.effect;
 		s2.Effects = c.effects;
 		s2.SwitchGibs = new[] { c.gib, c.gib };

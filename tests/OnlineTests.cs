@@ -36,4 +36,21 @@ public class OnlineTests
 		Play.Until(() => PhotonNetwork.sent.Contains("SpawnBuff"), 600);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Buff"));
 	}
+
+	[Fact]
+	public void OnlineStage2_TheSwitchsNewPlaceAndTheBuffsGoToTheOtherClient()
+	{
+		Play.NewGame();
+		PhotonNetwork.JoinRoomAsMaster();
+		PhotonNetwork.SecondPlayerJoins();
+		Application.LoadLevel("stage2");
+		Play.Do("wait 250");
+		Vector3 s = Play.At("Switch2");
+		Play.Put("Player1", s.x + 1, s.y);
+		Play.Do("wait 40", "tap Keypad2", "wait 10");
+		Assert.Equal("1", Play.Text("Canvas/P1ScoreCtrl"));
+		Assert.Contains("SpawnSwitchRPC", PhotonNetwork.sent);
+		Play.Until(() => PhotonNetwork.sent.Contains("SpawnBuff"), 300);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Buff"));
+	}
 }

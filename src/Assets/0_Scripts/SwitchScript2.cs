@@ -185,12 +185,25 @@ public class SwitchScript2 : Photon.MonoBehaviour {
 
     void SpawnSwitch(Transform switchspawn, int switchposluku)
     {
+            if (othr != null && !PhotonNetwork.offlineMode)
+            {
+                if (!othr.transform.parent.GetComponent<PhotonView>().isMine)
+                    return; //the puncher's client picks the place and sends it
+                photonView.RPC("SpawnSwitchRPC", PhotonTargets.OthersBuffered, switchposluku);
+            }
 			transform.position = switchspawn.transform.position;
             for (int i = 0; i < switchspawns.Length; i++)
             {
                 switchspawns[i] = false;
             }
             switchspawns[switchposluku] = true;
+    }
+
+    [RPC]
+    void SpawnSwitchRPC(int switchposluku)
+    {
+        othr = null;
+        SpawnSwitch(new[] { switchspawn1, switchspawn2, switchspawn3, switchspawn4, switchspawn5 }[switchposluku - 1], switchposluku);
     }
 
     public void FreeSpawns()

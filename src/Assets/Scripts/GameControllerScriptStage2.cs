@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GameControllerScriptStage2 : MonoBehaviour {
+public class GameControllerScriptStage2 : Photon.MonoBehaviour {
 
 	public GameObject BuffSpeed;
 	public GameObject BuffPunch;
@@ -24,6 +24,7 @@ public class GameControllerScriptStage2 : MonoBehaviour {
 		buffTimer = Time.time + BuffSpawnDelay;
 	}
 	
+	[RPC]
 	private void SpawnBuff(int buffSpawn, int buffRand)
 	{
 		switch (buffRand) {
@@ -44,6 +45,10 @@ public class GameControllerScriptStage2 : MonoBehaviour {
 		}
 
 		Invoke("RemoveBuff", BuffDuration);
+
+		if (!PhotonNetwork.offlineMode && PhotonNetwork.isMasterClient) {
+			photonView.RPC("SpawnBuff", PhotonTargets.OthersBuffered, buffSpawn, buffRand);
+		}
 	}
 	
 	void FixedUpdate()
