@@ -9,6 +9,7 @@ public class OnlineTests
 	{
 		Play.NewGame();
 		PhotonNetwork.JoinRoomAsMaster();
+		PhotonNetwork.playersElsewhere = 3; // online on the server, but not in this room
 		Application.LoadLevel("mainOnline");
 		Play.Do("wait 150");
 		Assert.Equal("3", Play.Text("Canvas/BeginCount"));

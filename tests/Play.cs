@@ -17,6 +17,7 @@ static class Play
 		ChooseLevel.Controller = false;
 		SceneManager.player1DuelAim = SceneManager.player2DuelAim = false;
 		Time.timeScale = 1;
+		PhotonNetwork.playersElsewhere = 0;
 		Game.Start();
 	}
 

@@ -15,6 +15,8 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 
 public struct PhotonMessageInfo { }
 
+public class PhotonPlayer { }
+
 public class PhotonStream
 {
 	public readonly bool isWriting;
@@ -70,7 +72,10 @@ public static class PhotonNetwork
 	public static readonly List<string> sent = new List<string>();
 
 	public static bool isMasterClient { get { return offlineMode || (players.Count > 0 && players[0] == localPlayer); } }
-	public static int countOfPlayers { get { return players.Count; } }
+	// The players online on the server outside this room; countOfPlayers counts all online, playerList this room's.
+	public static int playersElsewhere;
+	public static int countOfPlayers { get { return players.Count + playersElsewhere; } }
+	public static PhotonPlayer[] playerList { get { return players.Select(p => new PhotonPlayer()).ToArray(); } }
 
 	// The host joins the room as its master, player 1.
 	public static void JoinRoomAsMaster()

@@ -39,7 +39,7 @@ public class BeginCount : Photon.MonoBehaviour
 		{
 			if (started == false)
 			{
-				if (PhotonNetwork.countOfPlayers > 1)
+				if (PhotonNetwork.playerList.Length > 1)
 				{
 					if (PhotonNetwork.isMasterClient)
 					{
