@@ -44,6 +44,28 @@ public class Stage1Tests
 
 		Play.Match();
 		Assert.False(Play.Mover("Player1").Controller);
+
+		// with stick jump, a stick held down for several frames jumps as high as a flick
+		Play.Match("tap Start_1");
+		Play.Mover("Player1").stickJump = true;
+		Play.Do("axis L_YAxis_1 -1", "wait 1", "axis L_YAxis_1 0");
+		float flick = Top("Player1", 40);
+		Play.Do("axis L_YAxis_1 -1");
+		float held = Top("Player1", 10);
+		Play.Do("axis L_YAxis_1 0");
+		Assert.Equal(flick, held, 2);
+	}
+
+	// The highest the player gets over the next frames.
+	static float Top(string player, int frames)
+	{
+		float top = Play.At(player).y;
+		for (int i = 0; i < frames; i++)
+		{
+			Game.Wait(1);
+			top = Math.Max(top, Play.At(player).y);
+		}
+		return top;
 	}
 
 	[Fact]
@@ -114,6 +136,12 @@ public class Stage1Tests
 
 		Play.Do("press A", "wait 10", "release A", "wait 1");
 		Assert.True(Play.At("Player2").x < -8.5f);
+
+		// letting go of the jump key early cuts the jump short
+		Play.Do("press F");
+		float held = Top("Player2", 60);
+		Play.Do("release F", "wait 1", "press F", "wait 4", "release F");
+		Assert.True(Top("Player2", 60) < held - 1);
 	}
 
 	static void WalkToPlayer2()

@@ -90,6 +90,7 @@ public class PlayerMovement : Photon.MonoBehaviour
 	
 	public bool Controller = true; //true if using controller, false if using KB+M
     private bool Jump;
+    private bool JumpUp;
     private bool Punch;
     private bool Left;
     private bool Right;
@@ -227,12 +228,14 @@ public class PlayerMovement : Photon.MonoBehaviour
 		if(!Controller ){
 			if(gameObject.name == "Player2"){
 				 Jump = Input.GetKeyDown("f");
+				 JumpUp = Input.GetKeyUp("f");
         		 Punch = Input.GetKeyDown("g");
 			     Left = Input.GetKey("a");
         		 Right = Input.GetKey("d");
 
 			}else  if(gameObject.name == "Player1"){
 				Jump = Input.GetKeyDown(KeyCode.Keypad1);
+				JumpUp = Input.GetKeyUp(KeyCode.Keypad1);
         		Punch = Input.GetKeyDown(KeyCode.Keypad2);
 			    Left = Input.GetKey("left");
         	    Right = Input.GetKey("right");  
@@ -327,14 +330,14 @@ public class PlayerMovement : Photon.MonoBehaviour
 						}
 				}
 				
-				if(stickJump && ((Input.GetAxis(LYAxis) < -jumpDeadZone) && grounded) ){
+				if(stickJump && ((Input.GetAxis(LYAxis) < -jumpDeadZone) && grounded && !jumpvariable) ){
 						jumpvariable = true; //momentarily allow no gravity
 						 rbody.AddForce (Vector3.up * (JumpForce-490));
 						Invoke("releaseJump",0.4f);
 				}
 
 				
-				if((Input.GetButtonUp(JumpButton) && Controller) || Jump && !Controller){ //if he lets go of the jump button
+				if((Input.GetButtonUp(JumpButton) && Controller) || JumpUp && !Controller){ //if he lets go of the jump button
 					if(jumpvariable){	//and if the NO-GRAVITY variable applies
 						if(!grounded){	// and if he's not on the ground
 							if(rbody.velocity.y >= 0.0f){ //and if he's going up, not down

@@ -98,6 +98,8 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return held.Contains(Key(name)); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 		public static bool GetKeyDown(string name) { return down.Contains(Key(name)); }
+		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
+		public static bool GetKeyUp(string name) { return up.Contains(Key(name)); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
 		public static float GetAxis(string name)
