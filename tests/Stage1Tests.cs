@@ -225,5 +225,16 @@ public class Stage1Tests
 		Assert.Equal(name == "BuffPunch(Clone)", Play.Find("Player1/Uppercut") != null);
 		Assert.Equal(name == "BuffShot(Clone)", Play.Find("GameController/player1Aim").GetComponent<scrAim>().DeadlyshotBuff);
 		Assert.Equal(name == "BuffImmunity(Clone)", Play.Mover("Player1").Immunity);
+
+		// speed, another buff, then speed again: the last speed lasts its full 5 seconds
+		Play.Match();
+		gc = Controller();
+		foreach (GameObject b in new[] { gc.BuffSpeed, gc.BuffPunch, gc.BuffSpeed })
+		{
+			UnityEngine.Object.Instantiate(b, Play.At("Player1"), Quaternion.identity);
+			Play.Do("wait 100");
+		}
+		Play.Do("press LeftArrow", "wait 10", "release LeftArrow", "wait 1");
+		Assert.True(Play.At("Player1").x < 8.5f - 1.5f);
 	}
 }

@@ -466,6 +466,7 @@ public class PlayerMovement : Photon.MonoBehaviour
 		
 
 		speedBuff = false;
+		CancelInvoke("DeActivateSpeedBuff");
 		punchscr.BuffPunch = false;
 		uppercut.SetActive(false);
 		deathray.SetActive(false);
@@ -532,6 +533,7 @@ public class PlayerMovement : Photon.MonoBehaviour
 	public void ActivateImmunity(float duration){
 		Immunity = true;
 		immunity.SetActive(true);
+		CancelInvoke("DeActivateImmunity");
 		Invoke("DeActivateImmunity", duration);
 	}
 	
