@@ -22,10 +22,14 @@ public class OnlineTests
 		Assert.False(Play.Find("Player2").GetPhotonView().isMine);
 		Assert.Equal(2, Play.Find("GameController/player2Aim").GetPhotonView().ownerId);
 
+		// a shot of player 2's has just come in from the other client when player 1 fires
+		GameObject theirs = (GameObject)UnityEngine.Object.Instantiate(PhotonNetwork.prefabs["Shot"], new Vector3(-5, 0, 0), Quaternion.identity);
+		theirs.GetPhotonView().ownerId = 2;
 		Play.Do("tap Keypad2", "wait 2", "tap Keypad3", "wait 2", "tap H", "wait 2");
 		Assert.Contains("PunchRPC", PhotonNetwork.sent);
 		Assert.Contains("Fire", PhotonNetwork.sent);
-		Assert.NotNull(Play.Find("Player1_Shot"));
+		Assert.Equal(1, Play.Find("Player1_Shot").GetPhotonView().ownerId);
+		Assert.Equal("Shot(Clone)", theirs.name);
 		Assert.Null(Play.Find("Player2_Shot"));
 
 		Vector3 s = Play.At("Switch");

@@ -37,6 +37,10 @@ namespace UnityEngine
 		{
 			return Engine.Instantiate(original, position, rotation);
 		}
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.Scene().SelectMany(go => go.components.OfType<T>()).ToArray();
+		}
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t)
 		{

@@ -312,7 +312,7 @@ public class scrAim : Photon.MonoBehaviour
                 }
                 else
                 {
-                    bPrefab = GameObject.Find("Shot(Clone)");
+                    bPrefab = System.Array.Find(FindObjectsOfType<PhotonView>(), v => v.name == "Shot(Clone)" && v.ownerId == photonView.ownerId).gameObject;
                 }
                 bPrefab.name = parent.name + "_Shot";
                 bPrefab.GetComponent<Rigidbody2D>().AddForce(-transform.right * bulletSpeed);
@@ -327,7 +327,7 @@ public class scrAim : Photon.MonoBehaviour
                 }
                 else
                 {
-                    bPrefab = GameObject.Find("ShotDeadly(Clone)");
+                    bPrefab = System.Array.Find(FindObjectsOfType<PhotonView>(), v => v.name == "ShotDeadly(Clone)" && v.ownerId == photonView.ownerId).gameObject;
                 }
                 bPrefab.name = parent.name + "_DeadlyShot";
                 bPrefab.GetComponent<Rigidbody2D>().AddForce(-transform.right * bulletSpeed);
