@@ -326,6 +326,7 @@ static class Scenes
 		gc.cloud.AddComponent<Cloud>().cloudSprite = blanks;
 		gc.Statues = new[] { Obj("StatueL", -9.6f, -2.3f), Obj("StatueR", 9.6f, -2.3f) };
 		foreach (GameObject s in gc.Statues) s.AddComponent<Animator>();
+		gc.statueAnimTimer = 0.5f; // the statues' shoot animation, after which the dart comes out
 		gc.Dart = Prefab("Dart", "Trap");
 		Sprite(gc.Dart);
 		gc.Dart.AddComponent<Rigidbody2D>().isKinematic = true;

@@ -96,6 +96,19 @@ public class TrapTests
 	}
 
 	[Fact]
+	public void Statues_ShootADartAfterTheirAnimation_ThatKillsThePlayerInItsWay()
+	{
+		Play.Match();
+		Controller().statuesActive = true;
+		Play.Do("wait 20");
+		Assert.Null(Play.Find("trap_dart"));
+		Play.Until(() => Play.Find("trap_dart") != null, 10);
+		Play.Until(() => Play.Mover("Player1").dead || Play.Mover("Player2").dead, 200);
+		Play.Do("wait 30");
+		Assert.Equal("3", Play.Text(Play.Mover("Player1").dead ? "Canvas/P2ScoreCtrl" : "Canvas/P1ScoreCtrl"));
+	}
+
+	[Fact]
 	public void Acid_RisesFromBelowTheFloor_AndDissolvesThePlayerInIt()
 	{
 		Play.Match();

@@ -33,7 +33,7 @@ public class GameControllerScript : Photon.MonoBehaviour {
     public GameObject Dart;
     public bool statuesActive;
     private float statueTimer;
-    private float statueAnimTimer;
+    public float statueAnimTimer;
     private int shootingStatue;
     private Animator statueAnim;
 
