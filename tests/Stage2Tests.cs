@@ -107,7 +107,7 @@ public class Stage2Tests
 		File.Delete(PlayerPrefs.path);
 		AudioListener.volume = 1;
 		Game.Start();
-		Assert.Equal(1, AudioListener.volume);
+		Assert.Equal(0.8f, AudioListener.volume);
 		Assert.Equal(0.8f, PlayerPrefs.GetFloat("Game Volume", 0));
 
 		Play.Do("volume 0.3");

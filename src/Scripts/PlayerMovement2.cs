@@ -23,6 +23,7 @@ public class PlayerMovement2 : Photon.MonoBehaviour {
 			} else { //receive info from OTHER players and store data
 				
 				correctPlayerPos = (Vector3)stream.ReceiveNext();
+				appliedInitialUpdate = true;
 				//remote player objects are not controllable, but their data is updated here in the script
 			}		
 		}
@@ -34,7 +35,7 @@ public class PlayerMovement2 : Photon.MonoBehaviour {
 	private Vector3 correctPlayerPos = Vector3.zero;
 	
 	void Update () {
-		if(!photonView.isMine && !PhotonNetwork.offlineMode){ 
+		if(!photonView.isMine && !PhotonNetwork.offlineMode && appliedInitialUpdate){ 
 		    float pingD = Vector3.Distance(transform.position,correctPlayerPos);
 		    
 		    if(pingD > 4f){

@@ -81,7 +81,7 @@ public class SwitchScript : Photon.MonoBehaviour {
 			if (PhotonNetwork.offlineMode || PhotonNetwork.isMasterClient) {
 				int i = 0;
 				bool spawnb = false;
-				while (i <= spawns.Length) {
+				while (System.Array.IndexOf(spawns, false, 1) != -1) {
 					int spwn = Random.Range (1, spawns.Length);
                
 					switch (spwn) {

@@ -72,7 +72,7 @@ public class SwitchScript2 : Photon.MonoBehaviour {
 				bool spawnb = false;
 
 
-					while (i <= spawns.Length) {
+					while (System.Array.IndexOf(spawns, false, 1) != -1) {
 						int spwn = Random.Range (1, spawns.Length);
 	               
 						switch (spwn) {

@@ -11,6 +11,7 @@ public class GameVolume : MonoBehaviour {
 			AudioListener.volume = PlayerPrefs.GetFloat ("Game Volume", gameVolume);
 		} else {
 			PlayerPrefs.SetFloat ("Game Volume", gameVolume);
+			AudioListener.volume = gameVolume;
 		}
     }
     

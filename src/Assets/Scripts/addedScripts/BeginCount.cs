@@ -55,7 +55,7 @@ public class BeginCount : Photon.MonoBehaviour
 	public void ReduceSeconds()
 	{
 		visibleSeconds--;
-		Invoke("ReduceSeconds", 60 * Time.deltaTime);
+		Invoke("ReduceSeconds", 1);
 		if (visibleSeconds == 0)
 		{
 			if (PhotonNetwork.offlineMode)
