@@ -44,8 +44,16 @@ public static class Game
 				Engine.Frame();
 				Input.Release(arg);
 				break;
-			case "axis": Input.SetAxis(arg, float.Parse(w[2], CultureInfo.InvariantCulture)); break;
-			case "wait": Wait(int.Parse(arg)); break;
+			case "axis":
+				float value;
+				if (w.Length > 2 && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value)) Input.SetAxis(arg, value);
+				else Console.WriteLine("usage: axis NAME VALUE");
+				break;
+			case "wait":
+				int frames;
+				if (int.TryParse(arg, out frames)) Wait(frames);
+				else Console.WriteLine("usage: wait N");
+				break;
 			case "show":
 				foreach (GameObject go in Engine.Scene().Where(g => Path(g.transform).Contains(arg)))
 				{
@@ -56,7 +64,8 @@ public static class Game
 			case "volume":
 				GameObject slider = GameObject.Find("GameVolume");
 				if (slider == null) Console.WriteLine("no volume slider in this level");
-				else slider.GetComponent<GameVolume>().changeVolume(float.Parse(arg, CultureInfo.InvariantCulture));
+				else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) slider.GetComponent<GameVolume>().changeVolume(value);
+				else Console.WriteLine("usage: volume V");
 				break;
 			case "toggle":
 				switch (arg)
