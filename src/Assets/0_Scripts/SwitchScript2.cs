@@ -202,7 +202,7 @@ public class SwitchScript2 : Photon.MonoBehaviour {
     [RPC]
     void SpawnSwitchRPC(int switchposluku)
     {
-        othr = null;
+        othr = null; //the place comes from the puncher's client: take it as given
         SpawnSwitch(new[] { switchspawn1, switchspawn2, switchspawn3, switchspawn4, switchspawn5 }[switchposluku - 1], switchposluku);
     }
 
