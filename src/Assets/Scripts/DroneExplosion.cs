@@ -14,11 +14,11 @@ public class DroneExplosion : MonoBehaviour {
 	
 	}
 
-    void OnTriggerEnter2D(Collider2D asd)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (asd.tag == "Missile")
+        if (other.tag == "Missile")
         {
-            Destroy(asd.gameObject);
+            Destroy(other.gameObject);
             Deathzone.SetActive(true);
             Deathzone.GetComponent<DeathzoneDeactivator>().OnActivation();
             Instantiate(LargeDust, transform.position, Quaternion.identity);
