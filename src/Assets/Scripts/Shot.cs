@@ -20,12 +20,12 @@ public class Shot : MonoBehaviour {
 		layer3.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, angle3));
 		if (timer < Time.time) {
 			timer = Time.time + 0.05f;
-			Instantator ();
+			InstantiateTrace ();
 		}
 
 	}
 
-	void Instantator() {
+	void InstantiateTrace() {
 		Instantiate (shotTrace, new Vector3(transform.position.x, transform.position.y, 1), Quaternion.identity); 
 	}
 }
