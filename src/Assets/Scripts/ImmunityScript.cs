@@ -9,22 +9,22 @@ public class ImmunityScript : MonoBehaviour {
 	public GameObject front;
 	
 	private PlayerMovement pMov;
-	private SpriteRenderer fRend;
-	private SpriteRenderer bRend;
+	private SpriteRenderer behindRend;
+	private SpriteRenderer frontRend;
 
 	void Start(){
 		pMov = GetComponentInParent<PlayerMovement> ();
-		fRend = behind.GetComponent<SpriteRenderer>();
-		bRend = front.GetComponent<SpriteRenderer> ();
+		behindRend = behind.GetComponent<SpriteRenderer>();
+		frontRend = front.GetComponent<SpriteRenderer> ();
 	}
 
 	void FixedUpdate(){
 		if (pMov.dead) {
-			fRend.enabled = false;
-			bRend.enabled = false;
+			behindRend.enabled = false;
+			frontRend.enabled = false;
 		} else {
-			fRend.enabled = true;
-			bRend.enabled = true;
+			behindRend.enabled = true;
+			frontRend.enabled = true;
 		}
 		behindAngle += spinSpeed;
 		behind.transform.rotation = Quaternion.Euler (new Vector3 (0f, 0f, behindAngle));
