@@ -46,8 +46,8 @@ void Start () {
     {
         GameObject player1 = GameObject.Find("Player1");
         GameObject player2 = GameObject.Find("Player2");
-        Vector2 player1Pos = (Vector2)player1.transform.position;
-        Vector2 player2Pos = (Vector2) player2.transform.position;
+        Vector2 player1Pos = player1.transform.position;
+        Vector2 player2Pos = player2.transform.position;
         
         Parameters parameters = new Parameters();
         parameters.distance = 100;
