@@ -108,7 +108,7 @@ public class scrAim : Photon.MonoBehaviour
                         {
                             if (photonView.isMine || PhotonNetwork.offlineMode)
                             {
-                                angle = Mathf.Atan2(Input.GetAxis(RYAxis), -Input.GetAxis(RXAxis)) * 180 / Mathf.PI;
+                                angle = Mathf.Atan2(Input.GetAxis(RYAxis), -Input.GetAxis(RXAxis)) * Mathf.Rad2Deg;
                                 transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
                                 if (coolDown < 0f){
                                     coolDown = 0;
@@ -126,7 +126,7 @@ public class scrAim : Photon.MonoBehaviour
                     {
                         if (photonView.isMine || PhotonNetwork.offlineMode)
                         {
-                            angle = Mathf.Atan2(Input.GetAxis(RYAxis), -Input.GetAxis(RXAxis)) * 180 / Mathf.PI;
+                            angle = Mathf.Atan2(Input.GetAxis(RYAxis), -Input.GetAxis(RXAxis)) * Mathf.Rad2Deg;
                             transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
                         }
                     }
