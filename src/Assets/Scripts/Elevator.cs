@@ -22,7 +22,7 @@ public class Elevator : MonoBehaviour {
         normalSpeed = 4;
         angrySpeed = 10;
 
-        Invoke("StartChecker", 4);
+        Invoke("StartChecker", delay);
 
         Player1 = GameObject.Find("Player1");
         Player2 = GameObject.Find("Player2");
