@@ -92,21 +92,21 @@ public class ChooseLevel : MonoBehaviour
 
 
         //Setting up the effects if chosen
-        switch (menuposition)
+        switch (selected)
         {
-            case 0:
+            case Menu.Level1:
                 Level1.GetComponent<Renderer>().material.color = Color.red;
                 Back.GetComponent<Renderer>().material.color = Color.white;
                 Level2.GetComponent<Renderer>().material.color = Color.white;
                 break;
 
-            case 1:
+            case Menu.Level2:
                 Level2.GetComponent<Renderer>().material.color = Color.red;
                 Back.GetComponent<Renderer>().material.color = Color.white;
                 Level1.GetComponent<Renderer>().material.color = Color.white;
                 break;
 
-            case 2:
+            case Menu.Back:
                 Back.GetComponent<Renderer>().material.color = Color.red;
                 Level2.GetComponent<Renderer>().material.color = Color.white;
                 Level1.GetComponent<Renderer>().material.color = Color.white;
@@ -119,19 +119,19 @@ public class ChooseLevel : MonoBehaviour
         //what happens when new game is selected
         if (Input.GetButtonDown(SelectButton))
         {
-            switch (menuposition)
+            switch (selected)
             {
-                case 0:
+                case Menu.Level1:
                     Controller = true;
                     Application.LoadLevel(1);
                     break;
 
-                case 1:
+                case Menu.Level2:
                     Controller = true;
                     Application.LoadLevel(2);
                     break;
 
-                case 2:
+                case Menu.Back:
                     Application.LoadLevel(0);
                     break;
 
@@ -142,19 +142,19 @@ public class ChooseLevel : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            switch (menuposition)
+            switch (selected)
             {
-                case 0:
+                case Menu.Level1:
                     Controller = false;
                     Application.LoadLevel(1);
                     break;
 
-                case 1:
+                case Menu.Level2:
                     Controller = false;
                     Application.LoadLevel(2);
                     break;
 
-                case 2:
+                case Menu.Back:
                     Application.LoadLevel(0);
                     break;
 
