@@ -70,6 +70,7 @@ public class Stage2Tests
 				gc.GetComponent<DroneTrap>().Activate();
 				Play.Until(() => Play.Find("Deathzone2") || Play.Find("Deathzone3") || Play.Find("Deathzone4") || Play.Find("Deathzone9") || Play.Find("Deathzone10"), 300);
 				GameObject zone = new[] { 2, 3, 4, 9, 10 }.Select(i => Play.Find("Deathzone" + i)).First(z => z != null);
+				GameObject.FindGameObjectWithTag("Buff")?.SetActive(false); // an Immunity buff at BuffSpawn1, under Deathzone10, would spare Player2
 				Play.Put("Player2", zone.transform.position.x, zone.transform.position.y);
 				break;
 			case 2:
